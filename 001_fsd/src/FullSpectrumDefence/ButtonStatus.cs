@@ -1,0 +1,9 @@
+namespace Full_Spectrum_Defence
+{
+    public enum ButtonStatus
+    {
+        Normal = 0,
+        Hover = 1,
+        Pressed = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace VelvaLin.GameFramework.SdlDotNet {
+    public class SdlDotNetUpdateArgs : UpdateArgs {
+
+        public SdlDotNetUpdateArgs() {
+        }
+
+    }
+
+}
