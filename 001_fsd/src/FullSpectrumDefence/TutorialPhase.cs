@@ -1,5 +1,4 @@
 using SdlDotNet.Graphics;
-using SdlDotNet.Graphics.Sprites;
 using VelvaLin.GameFramework;
 using VelvaLin.GameFramework.SdlDotNet;
 

@@ -33,7 +33,7 @@ namespace Full_Spectrum_Defence
 		{
 			base.UpdateImplementation(args);
 
-			if (VelvaLin.GameFramework.SdlDotNet.Mouse.GetButtonState(MouseButton.PrimaryButton) == ButtonState.Pressed)
+			if (VelvaLin.GameFramework.SdlDotNet.Mouse.GetButtonState(MouseButton.PrimaryButton) == 1)
 			{
 				Core.BGM1.Play(true);
 				Core.BGM2.Play(true);

@@ -2,7 +2,6 @@ using System;
 using VelvaLin.GameFramework;
 using VelvaLin.GameFramework.SdlDotNet;
 using SdlDotNet.Graphics;
-using VelvaLin.GameFramework.SdlDotNet.Platform;
 using System.Drawing;
 using Random = VelvaLin.GameFramework.Random;
 

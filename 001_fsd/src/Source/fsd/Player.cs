@@ -1,7 +1,6 @@
 using System;
 using VelvaLin.GameFramework;
 using VelvaLin.GameFramework.SdlDotNet;
-using VelvaLin.GameFramework.SdlDotNet.Platform;
 using System.Drawing;
 using SdlDotNet.Input;
 using Random = VelvaLin.GameFramework.Random;

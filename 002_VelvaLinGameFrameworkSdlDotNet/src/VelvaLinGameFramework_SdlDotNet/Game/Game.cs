@@ -124,7 +124,7 @@ namespace VelvaLin.GameFramework.SdlDotNet {
         }
 
         public static void ReserveProcess(uint delayFrames, MethodInvoker process) {
-            Game.ReserveProcess(delayFrames, process);
+            Game.internalGame.ReserveProcess(delayFrames, process);
         }
 
         public static void DebugWrite(string format, params object[] args) {

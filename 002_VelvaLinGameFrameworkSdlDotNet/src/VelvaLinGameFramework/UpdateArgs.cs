@@ -1,0 +1,8 @@
+namespace VelvaLin.GameFramework {
+    public class UpdateArgs {
+    }
+
+    public class RenderArgs {
+    }
+
+}
