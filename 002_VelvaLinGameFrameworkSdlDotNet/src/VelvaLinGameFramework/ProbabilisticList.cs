@@ -6,9 +6,6 @@ namespace VelvaLin.GameFramework {
         private Dictionary<T, double> weights = new Dictionary<T, double>();
 
         public double this[T item] {
-            get {
-                return this.weights[item];
-            }
             set {
                 this.weights[item] = value;
             }

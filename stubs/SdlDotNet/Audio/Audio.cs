@@ -86,9 +86,6 @@ namespace SdlDotNet.Audio {
     public static class Mixer {
 
         public static int ChannelsAllocated {
-            get {
-                return SdlMixer.Mix_AllocateChannels(-1);
-            }
             set {
                 SdlMixer.Mix_AllocateChannels(value);
             }

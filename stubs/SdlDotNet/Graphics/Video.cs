@@ -6,14 +6,8 @@ using Tao.Sdl;
 namespace SdlDotNet.Graphics {
     public static class Video {
 
-        private static string caption;
-
         public static string WindowCaption {
-            get {
-                return Video.caption;
-            }
             set {
-                Video.caption = value;
                 Sdl.SDL_WM_SetCaption(value, value);
             }
         }
