@@ -32,7 +32,7 @@ namespace Full_Spectrum_Defence.Tests
     {
         protected GameTest()
         {
-            GameLoop.Run(0);
+            GameLoop.Start();
         }
     }
 
@@ -58,11 +58,15 @@ namespace Full_Spectrum_Defence.Tests
             Run(1);
         }
 
+        // Sets the game up, once.
+        public static void Start()
+        {
+        }
+
         // Runs the game loop until it has run the frames, or until the game ends it; returns the frames it ran.
         public static int Run(int frames)
         {
             int count = 0;
-            if (frames == 0) return count;
             EventHandler<TickEventArgs> counter = (sender, e) =>
             {
                 if (++count == frames) Events.QuitApplication();
