@@ -83,11 +83,13 @@ namespace Full_Spectrum_Defence
         void resumeButton_Pressed(object sender, EventArgs e)
         {
             VelvaLin.GameFramework.SdlDotNet.Mouse.Visible = false;
+            darkMask.Close();
             Game.Phase = this.gamePhase;
         }
 
         void titleButton_Pressed(object sender, EventArgs e)
         {
+            darkMask.Close();
             Game.Phase = new TitlePhase(this.Background);
         }
     }
