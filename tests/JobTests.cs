@@ -1,4 +1,8 @@
+using System.Collections;
+using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using SdlDotNet.Input;
 using Tao.Sdl;
 using VelvaLin.GameFramework;
@@ -182,6 +186,35 @@ namespace Full_Spectrum_Defence.Tests
             GameLoop.Run(1);
             Assert.IsType<OverPhase>(Game.Phase);
         }
+
+        [Fact]
+        public void AtAScreenScaleOfTwoTheMouseIsHeldAtTheCentreAndEachScaledFrameIsFreed()
+        {
+            Game.ScreenScale = 2;
+            try
+            {
+                Game.Phase = new TitlePhase(new Background());
+                GameLoop.Run(10);
+                Process process = Process.GetCurrentProcess();
+                long memory = process.WorkingSet64;
+                // Thirty scaled frames of 1600 x 1200 that were kept would take 230 MB.
+                GameLoop.Run(30);
+                process.Refresh();
+                Assert.InRange(process.WorkingSet64 - memory, long.MinValue, 100000000);
+
+                Game.Phase = new GamePhase(new Background());
+                GameLoop.Run(2);
+                int x, y;
+                Sdl.SDL_GetMouseState(out x, out y);
+                Assert.Equal(new Point2D(400, 300), Mouse.Location);
+                Assert.Equal(new[] { 800, 600 }, new[] { x, y });
+            }
+            finally
+            {
+                Game.ScreenScale = 1;
+                GameLoop.Run(1);
+            }
+        }
     }
 
     public class PauseTests : GameTest
@@ -278,6 +311,15 @@ namespace Full_Spectrum_Defence.Tests
             GameLoop.Click(Game.Phase, "titleButton");
             Assert.IsType<TitlePhase>(Game.Phase);
         }
+
+        [Fact]
+        public void ASaveThatHoldsAnotherTypeIsRefused()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new ArrayList());
+            stream.Position = 0;
+            Assert.Throws<SerializationException>(() => ObjectSerializer<SaveData>.Load(stream));
+        }
     }
 
     public class SoundTests : GameTest
@@ -297,6 +339,14 @@ namespace Full_Spectrum_Defence.Tests
             Assert.Equal(50, music.Volume);
             music.Stop();
             Assert.False(music.IsPlaying);
+        }
+
+        [Fact]
+        public void ASoundWithNoVolumeSetPlaysAtFullVolume()
+        {
+            SdlMixer.Mix_HaltChannel(-1);
+            new Sound(Properties.Resources.BGM2).Play();
+            Assert.Equal(SdlMixer.MIX_MAX_VOLUME, SdlMixer.Mix_Volume(0, -1));
         }
     }
 

@@ -141,7 +141,9 @@ namespace VelvaLin.GameFramework.SdlDotNet {
             base.Render(this.renderArgs);
             DebugRender(this.renderArgs);
             if (this.ScreenScale != 1) {
-                this.screenSurface.Blit(this.bufferSurface.CreateScaledSurface(this.ScreenScale));
+                using (Surface scaledSurface = this.bufferSurface.CreateScaledSurface(this.ScreenScale)) {
+                    this.screenSurface.Blit(scaledSurface);
+                }
             }
             this.screenSurface.Update();
             if (this.quitRequested == true) {
@@ -185,7 +187,9 @@ namespace VelvaLin.GameFramework.SdlDotNet {
             int count = (VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Height / this.DebugFont.Height) + 1;
             int i = 0;
             for (int j = (count < lines.Length ? lines.Length - count : 0); j < lines.Length; ++j) {
-                args.Screen.Blit(this.DebugFont.Render(lines[j], this.DebugColor), new Point(0, i * this.DebugFont.Height));
+                using (Surface lineSurface = this.DebugFont.Render(lines[j], this.DebugColor)) {
+                    args.Screen.Blit(lineSurface, new Point(0, i * this.DebugFont.Height));
+                }
                 ++i;
             }
         }

@@ -22,8 +22,8 @@ namespace VelvaLin.GameFramework.SdlDotNet {
                 return Mouse._location;
             }
             set {
-                Mouse._location = Mouse.GetScaledLocation(value);
-                global::SdlDotNet.Input.Mouse.MousePosition = Point.Round((PointF)Mouse._location);
+                Mouse._location = value;
+                global::SdlDotNet.Input.Mouse.MousePosition = Point.Round(new PointF(value.X * Game.ScreenScale, value.Y * Game.ScreenScale));
             }
         }
 

@@ -8,7 +8,7 @@ namespace VelvaLin.GameFramework.SdlDotNet {
 
         private Raw.Sound sound;
         private Raw.Channel channel;
-        private int _volume;
+        private int _volume = 128;
 
         public Music(byte[] data) {
             this.sound = new Raw.Sound(data);
@@ -20,7 +20,9 @@ namespace VelvaLin.GameFramework.SdlDotNet {
 
         public Music(Stream stream) {
             byte[] data = new byte[stream.Length];
-            stream.Read(data, 0, data.Length);
+            for (int offset = 0, count = 1; offset < data.Length && count > 0; offset += count) {
+                count = stream.Read(data, offset, data.Length - offset);
+            }
             this.sound = new Raw.Sound(data);
         }
 

@@ -18,14 +18,17 @@ namespace VelvaLin.GameFramework.SdlDotNet {
 
         public Sound(Stream stream) {
             byte[] data = new byte[stream.Length];
-            stream.Read(data, 0, data.Length);
+            for (int offset = 0, count = 1; offset < data.Length && count > 0; offset += count) {
+                count = stream.Read(data, offset, data.Length - offset);
+            }
             this.sound = new Raw.Sound(data);
         }
 
+        // SDL_mixer's full volume, until one is set.
         public int Volume {
             get;
             set;
-        }
+        } = 128;
 
         public void Play() {
             Raw.Channel channel = Core.FreeChannel;
