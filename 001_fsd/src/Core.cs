@@ -20,7 +20,7 @@ namespace Full_Spectrum_Defence
             {
                 SaveData = new SaveData();
                 // 適当なデータ入れておく
-                for (int i = 0; i < 10; i++) { SaveData.Ranking.Add(new RankingRecord("taltara", 1000 * (10 - i))); }
+                for (int i = 0; i < Ranking.LENGTH; i++) { SaveData.Ranking.Add(new RankingRecord("taltara", 1000 * (Ranking.LENGTH - i))); }
             }
             Bullets = new List<Bullet>();
             Invaders = new List<Invader>();

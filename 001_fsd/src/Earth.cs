@@ -74,7 +74,7 @@ namespace Full_Spectrum_Defence
 					for (int i = 0; i < 200; i++)
 					{
 						Fragment fragment = new Fragment(
-							System.Drawing.Color.FromArgb(Random.Get(IMPACT_SOUND_VOLUME, 256), Random.Get(0, IMPACT_SOUND_VOLUME), 0),
+							System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 							Random.Get(90));
 						fragment.Location = invader.Location;
 						fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));
@@ -107,7 +107,7 @@ namespace Full_Spectrum_Defence
 					for (int i = 0; i < 200; i++)
 					{
 						Fragment fragment = new Fragment(
-							System.Drawing.Color.FromArgb(Random.Get(IMPACT_SOUND_VOLUME, 256), Random.Get(0, IMPACT_SOUND_VOLUME), 0),
+							System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 							Random.Get(90));
 						fragment.Location = location;
 						fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));
@@ -117,7 +117,7 @@ namespace Full_Spectrum_Defence
 				}
 
 				this.Surface.Alpha = (byte)(255 - 255 * this.explosionCounter / Earth.EARTH_EXPLOSION_FRAMES);
-				this.damageSurface.Alpha = (byte)(192 - 192 * this.explosionCounter / Earth.EARTH_EXPLOSION_FRAMES);
+				this.damageSurface.Alpha = (byte)(DAMAGE_MASK_MAXIMUM_ALPHA - DAMAGE_MASK_MAXIMUM_ALPHA * this.explosionCounter / Earth.EARTH_EXPLOSION_FRAMES);
 				this.explosionCounter++;
 			}
 		}
@@ -136,7 +136,7 @@ namespace Full_Spectrum_Defence
 			for (int i = 0; i < 1024; i++)
 			{
 				Fragment fragment = new Fragment(
-					System.Drawing.Color.FromArgb(Random.Get(IMPACT_SOUND_VOLUME, 256), Random.Get(0, IMPACT_SOUND_VOLUME), 0),
+					System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 					Random.Get(90));
 				fragment.Location = this.Location;
 				fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));

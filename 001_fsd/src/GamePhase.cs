@@ -113,7 +113,7 @@ namespace Full_Spectrum_Defence
             // 参照するオブジェクトを設定
             Core.Player.Position = Background.DummyObject.Direction;
             ExistingObject.StandardObject = Core.Player;
-            ExistingObject.StandardPoint = new Point2D(Game.Resolution.Width / 2, Game.Resolution.Height / 2 - 112);
+            ExistingObject.StandardPoint = new Point2D(Game.Resolution.Width / 2, Game.Resolution.Height / 2 - Player.ORBIT_RADIUS);
 
             // 読み込みのカウント表示
             readyCountText = new StaticText("", COUNT_FONT_SIZE);

@@ -6,6 +6,7 @@ namespace Full_Spectrum_Defence
 {
 	abstract class Invader : Actor
 	{
+		private const int KILLED_SOUND_VOLUME = 32;
 		private const int FRAGMENTS = 32;
 
 		private static readonly Sound killSound;
@@ -13,7 +14,7 @@ namespace Full_Spectrum_Defence
 		static Invader()
 		{
 			killSound = new Sound(Properties.Resources.InvaderKilled);
-			killSound.Volume = FRAGMENTS;
+			killSound.Volume = KILLED_SOUND_VOLUME;
 		}
 
 		public Invader(Color color)

@@ -52,7 +52,7 @@ namespace Full_Spectrum_Defence
 				Game.Resolution.Height * 3 / 4);
 			titleButton.Pressed += titleButton_Pressed;
 
-			Core.BGM1.Volume = CAPTION_FONT_SIZE;
+			Core.BGM1.Volume = 96;
 			Core.BGM2.Volume = 0;
 
 			Mouse.Visible = true;

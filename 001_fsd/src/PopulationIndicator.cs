@@ -85,13 +85,13 @@ namespace Full_Spectrum_Defence
 			{
 				ExistingObject.StandardPoint = new Point2D(
 					Game.Resolution.Width / 2 + Random.Get(-5, 5 + 1),
-					Game.Resolution.Height / 2 + Random.Get(-5, 5 + 1) - 112);
+					Game.Resolution.Height / 2 + Random.Get(-5, 5 + 1) - Player.ORBIT_RADIUS);
 			}
 			else
 			{
 				ExistingObject.StandardPoint = new Point2D(
 					Game.Resolution.Width / 2,
-					Game.Resolution.Height / 2 - 112);
+					Game.Resolution.Height / 2 - Player.ORBIT_RADIUS);
 			}
 		}
 		protected override void RenderImplementation(SdlDotNetRenderArgs args)

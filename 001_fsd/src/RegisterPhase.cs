@@ -164,7 +164,7 @@ namespace Full_Spectrum_Defence
             captionText.Update(args);
             messageText.Update(args);
             rankText.Update(args);
-            inputText.Text = String.Format("{0, -" + 10 + "}", name).Replace(' ', '_');
+            inputText.Text = String.Format("{0, -" + Ranking.NAME_LENGTH_LIMIT + "}", name).Replace(' ', '_');
             inputText.Update(args);
             foreach (TextButton button in characterButtons)
             {
@@ -199,13 +199,13 @@ namespace Full_Spectrum_Defence
 
         void InputCharacter(char character)
         {
-            if (name.Length < 10)
+            if (name.Length < Ranking.NAME_LENGTH_LIMIT)
             {
                 name += character;
             }
             else
             {
-                name = name.Substring(0, 9) + character;
+                name = name.Substring(0, Ranking.NAME_LENGTH_LIMIT - 1) + character;
             }
         }
 
