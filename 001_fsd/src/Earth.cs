@@ -77,7 +77,7 @@ namespace Full_Spectrum_Defence
 							System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 							Random.Get(90));
 						fragment.Location = invader.Location;
-						fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));
+						fragment.Velocity = Vector2D.FromDirection(Random.Get(), (float)(Random.GetDouble() * 1));
 						Core.Effects.Add(fragment);
 					}
 					invader.Kill();
@@ -110,7 +110,7 @@ namespace Full_Spectrum_Defence
 							System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 							Random.Get(90));
 						fragment.Location = location;
-						fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));
+						fragment.Velocity = Vector2D.FromDirection(Random.Get(), (float)(Random.GetDouble() * 1));
 						Core.Effects.Add(fragment);
 					}
 					impactSound.Play();
@@ -139,7 +139,7 @@ namespace Full_Spectrum_Defence
 					System.Drawing.Color.FromArgb(Random.Get(128, 256), Random.Get(0, 128), 0),
 					Random.Get(90));
 				fragment.Location = this.Location;
-				fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(Random.GetDouble() * 1));
+				fragment.Velocity = Vector2D.FromDirection(Random.Get(), (float)(Random.GetDouble() * 1));
 				Core.Effects.Add(fragment);
 			}
 		}

@@ -46,8 +46,8 @@ namespace Full_Spectrum_Defence
 			base.UpdateImplementation(args);
 
 			long delta = this.Value - this.DisplayValue;
-			long absDelta = Math.Min(Math.Abs(delta), (long)(0.5 * Math.Abs((double)delta) + 1));
-			this.DisplayValue += Math.Sign((double)delta) * absDelta;
+			long absDelta = Math.Min(Math.Abs(delta), (long)(0.5 * Math.Abs(delta) + 1));
+			this.DisplayValue += Math.Sign(delta) * absDelta;
 		}
 		public void CountSkip()
 		{

@@ -1,4 +1,3 @@
-using System.Drawing;
 using SdlDotNet.Core;
 using SdlDotNet.Input;
 using VelvaLin.GameFramework;
@@ -20,8 +19,7 @@ namespace Full_Spectrum_Defence
 			: base(new Background())
 		{
 			ExistingObject.StandardObject = Background.DummyObject;
-			Size size = Game.Resolution;
-			ExistingObject.StandardPoint = new Point2D(size.Width / 2, Game.Resolution.Height / 2);
+			ExistingObject.StandardPoint = new Point2D(Game.Resolution.Width / 2, Game.Resolution.Height / 2);
 			ExistingObject.StandardDirection = (float)-(System.Math.PI / 2);
 
 			introText = new StaticText(INTRO_STRING, INTRO_SIZE);

@@ -1,4 +1,3 @@
-using System.Drawing;
 using VelvaLin.GameFramework;
 using VelvaLin.GameFramework.SdlDotNet;
 
@@ -31,9 +30,8 @@ namespace Full_Spectrum_Defence
 			ExistingObject.StandardObject = Background.DummyObject;
 			ExistingObject.StandardObject.Direction = Core.Player.Position;
 
-			Size size = Game.Resolution;
 			ExistingObject.StandardPoint = new Point2D(
-				size.Width / 2, Game.Resolution.Height / 2);
+				Game.Resolution.Width / 2, Game.Resolution.Height / 2);
 
 			captionText = new StaticText(CAPTION_TEXT, CAPTION_FONT_SIZE);
 			captionText.Location = new Point2D(Game.Resolution.Width / 2,

@@ -78,7 +78,7 @@ namespace Full_Spectrum_Defence
 			this.Location = new Point2D(
 				(float)(Math.Cos(this.Position) * ORBIT_RADIUS),
 				(float)(Math.Sin(this.Position) * ORBIT_RADIUS)) + Core.Earth.Location;
-			this.Direction = ((Vector2D)(this.Location - Core.Earth.Location)).Direction;
+			this.Direction = (this.Location - Core.Earth.Location).Direction;
 
 			if (this.fireCounter != 0)
 			{
@@ -132,7 +132,7 @@ namespace Full_Spectrum_Defence
 			{
 				Fragment fragment = new Fragment(Color.Aqua, Random.Get(30));
 				fragment.Location = this.Location;
-				fragment.Velocity = Vector2D.FromDirection((float)Random.Get(), (float)(2 * Random.GetDouble() + 1));
+				fragment.Velocity = Vector2D.FromDirection(Random.Get(), (float)(2 * Random.GetDouble() + 1));
 				Core.Effects.Add(fragment);
 			}
 

@@ -50,7 +50,7 @@ namespace Full_Spectrum_Defence
 		{
 			string result = rank.ToString();
 
-			switch ((int)(rank % 10))
+			switch (rank % 10)
 			{
 				case 1:
 					result += "st";

@@ -61,7 +61,7 @@ namespace VelvaLin.GameFramework.SdlDotNet {
 
         internal static void Update() {
             Mouse.PreviousLocation = Mouse.Location;
-            Mouse._location = Mouse.GetScaledLocation((Point2D)(PointF)global::SdlDotNet.Input.Mouse.MousePosition);
+            Mouse._location = Mouse.GetScaledLocation((PointF)global::SdlDotNet.Input.Mouse.MousePosition);
 
             MouseButton[] buttons = new MouseButton[Mouse.pressedButtons.Keys.Count];
             Mouse.pressedButtons.Keys.CopyTo(buttons, 0);
