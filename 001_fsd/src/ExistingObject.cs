@@ -27,13 +27,13 @@ namespace Full_Spectrum_Defence
                 if (AbsolutePlacement || StandardObject == null)
                     return this.Location;
                 
-                VelvaLin.GameFramework.Point2D tmp = this.Location - StandardObject.Location;
-                float tmpangle = StandardDirection - StandardObject.Direction;
-                VelvaLin.GameFramework.Point2D tmp2 = new VelvaLin.GameFramework.Point2D(
-                   (float)(Math.Cos(tmpangle) * tmp.X - Math.Sin(tmpangle) * tmp.Y),
-                   (float)(Math.Sin(tmpangle) * tmp.X + Math.Cos(tmpangle) * tmp.Y));
+                VelvaLin.GameFramework.Point2D relativeLocation = this.Location - StandardObject.Location;
+                float angle = StandardDirection - StandardObject.Direction;
+                VelvaLin.GameFramework.Point2D rotatedLocation = new VelvaLin.GameFramework.Point2D(
+                   (float)(Math.Cos(angle) * relativeLocation.X - Math.Sin(angle) * relativeLocation.Y),
+                   (float)(Math.Sin(angle) * relativeLocation.X + Math.Cos(angle) * relativeLocation.Y));
 
-                return tmp2 + StandardPoint;
+                return rotatedLocation + StandardPoint;
             }
         }
 
@@ -94,10 +94,10 @@ namespace Full_Spectrum_Defence
 
         public bool IsInRange()
         {
-            VelvaLin.GameFramework.Point2D tmp = ScreenLocation;
+            VelvaLin.GameFramework.Point2D screenLocation = ScreenLocation;
             return
-                Math.Pow(tmp.X - VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Width / 2, 2) +
-                Math.Pow(ScreenLocation.Y - VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Height / 2, 2) <
+                Math.Pow(screenLocation.X - VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Width / 2, 2) +
+                Math.Pow(screenLocation.Y - VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Height / 2, 2) <
                 Math.Pow(VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Width * 3 / 5, 2) +
                 Math.Pow(VelvaLin.GameFramework.SdlDotNet.Game.Resolution.Height * 3 / 5, 2);
         }

@@ -137,8 +137,8 @@ namespace Full_Spectrum_Defence
             {
                 if (Frames < COUNT_LENGTH * COUNT_PER_FRAMES)
                 {
-                    int text = COUNT_LENGTH - Frames / COUNT_PER_FRAMES - 1;
-                    readyCountText.Text = text == 0 ? COUNT_FINAL_TEXT : text.ToString();
+                    int count = COUNT_LENGTH - Frames / COUNT_PER_FRAMES - 1;
+                    readyCountText.Text = count == 0 ? COUNT_FINAL_TEXT : count.ToString();
                     readyCountText.Update(args);
                 }
                 else

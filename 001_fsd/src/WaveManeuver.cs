@@ -22,16 +22,16 @@ namespace Full_Spectrum_Defence
         protected override void UpdateImplementation(SdlDotNetUpdateArgs args)
         {
             base.UpdateImplementation(args);
-            Vector2D to = Parent.Location - Core.Earth.Location;
-            Vector2D dynamic = to;
+            Vector2D from = Parent.Location - Core.Earth.Location;
+            Vector2D position = from;
             // 左に行って -> 右に行って -> 左，くいくい
-            dynamic.Direction -= (float)Math.Sin(currentRadian) * waveRange * 0.5f;
+            position.Direction -= (float)Math.Sin(currentRadian) * waveRange * 0.5f;
             currentRadian += waveSpeed;
-            dynamic.Direction += (float)Math.Sin(currentRadian) * waveRange * 0.5f;
+            position.Direction += (float)Math.Sin(currentRadian) * waveRange * 0.5f;
             // 地球へ向かってくる
-            dynamic.Length -= reachSpeed;
-            Parent.Velocity = dynamic - to;
-            Parent.Direction = dynamic.Direction;
+            position.Length -= reachSpeed;
+            Parent.Velocity = position - from;
+            Parent.Direction = position.Direction;
         }
     }
 }
