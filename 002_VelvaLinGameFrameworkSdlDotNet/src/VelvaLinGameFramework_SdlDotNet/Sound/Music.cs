@@ -19,10 +19,7 @@ namespace VelvaLin.GameFramework.SdlDotNet {
         }
 
         public Music(Stream stream) {
-            byte[] data = new byte[stream.Length];
-            for (int offset = 0, count = 1; offset < data.Length && count > 0; offset += count) {
-                count = stream.Read(data, offset, data.Length - offset);
-            }
+            byte[] data = new BinaryReader(stream).ReadBytes((int)stream.Length);
             this.sound = new Raw.Sound(data);
         }
 

@@ -17,10 +17,7 @@ namespace VelvaLin.GameFramework.SdlDotNet {
         }
 
         public Sound(Stream stream) {
-            byte[] data = new byte[stream.Length];
-            for (int offset = 0, count = 1; offset < data.Length && count > 0; offset += count) {
-                count = stream.Read(data, offset, data.Length - offset);
-            }
+            byte[] data = new BinaryReader(stream).ReadBytes((int)stream.Length);
             this.sound = new Raw.Sound(data);
         }
 
